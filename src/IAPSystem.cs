@@ -77,6 +77,11 @@ public class IAPSystem : Singleton<IAPSystem>, IStoreListener
         return PurchaseProcessingResult.Complete;
     }
 
+    public void Purchase(string iapItemID)
+    {
+        iStoreController.InitiatePurchase(iapItemID);
+    }
+
     public void OnPurchaseFailed(UnityEngine.Purchasing.Product product, PurchaseFailureReason failureReason)
     {
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));

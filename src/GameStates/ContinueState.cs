@@ -26,6 +26,14 @@ namespace GameStates {
 			gameController.ToPauseState ();
 		}
 
+		protected override void AddListeners () {
+			LevelScreenController.PauseButtonClickEvent += OnPauseButtonClickEvent;
+		}
+
+		protected override void RemoveListeners () {
+			LevelScreenController.PauseButtonClickEvent -= OnPauseButtonClickEvent;
+		}
+
 		/// <summary>
 		/// Counts 3, 2, 1, 0, one second apart, then starts the level; Exit stops it if the player
 		/// pauses.

@@ -31,6 +31,7 @@ namespace GameStates {
 
 		public void OnProcessPurchaseEvent (string iapItemID) {
 			CatalogItem iapItem = game.catalog.GetIAPItemByID (iapItemID);
+			game.level.session.hasMadePurchase = true;
 
 			// Closing the purchase popup opens the rate-us panel.
 			popUpController.Show (

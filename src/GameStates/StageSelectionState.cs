@@ -27,20 +27,21 @@ namespace GameStates
 
         public void OnSelectButtonClickEvent(StageType stageType)
         {
-            // Logged on every click, including the first-session path that does not load a level.
+            // Logged on every click, including the first-session path through the input-mode picker.
             FirebaseAnalytics.LogEvent("stage_select_button_click", "stage_type", stageType.ToString());
 
             // Set before branching so the level load reads the chosen stage.
             game.level.stageType = stageType;
 
             // Only on the first play of the first session, the input-mode picker is shown instead
-            // of loading the level. Its callback only saves the choice.
+            // of loading the level. Its callback saves the choice, then loads the level.
             if (game.player.playerData.analyticsData.IsFirstSession && game.level.session.IsFirstPlay)
             {
                 inputModeSelectionPanelController.Show(game.player.playerData.settingsData.inputMode, (inputMode) =>
                 {
                     game.player.playerData.settingsData.inputMode = inputMode;
                     PlayerDataService.SetPlayerData(game.player.playerData);
+                    gameController.ToLevelLoadState();
                 });
             }
             else

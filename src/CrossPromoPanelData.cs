@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 [Serializable]
-public class CrossPromoData
+public class CrossPromoPanelData
 {
    #region Properties
 
@@ -10,6 +10,9 @@ public class CrossPromoData
    public int maxDailyPrompts;
    public int usesUntilPrompt;
    public int remindPeriod;
+   public int initialSession;
+   public int initialPlay;
+   public int maxSessionPrompts;
    public List<TitleData> titlesData = new List<TitleData>();
    #endregion
 }

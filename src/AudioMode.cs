@@ -1,0 +1,5 @@
+public enum AudioMode
+{
+    On,
+    Off
+}

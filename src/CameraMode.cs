@@ -1,0 +1,7 @@
+public enum CameraMode
+{
+    Setup,
+    FirstPerson,
+    ThirdPerson,
+    Static
+}

@@ -1,0 +1,5 @@
+public enum CollectableItemType
+{
+    Coin,
+    Battery
+}

@@ -1,0 +1,5 @@
+public enum CurrencyCode
+{
+    CO,
+    RM
+}

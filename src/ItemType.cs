@@ -1,0 +1,8 @@
+public enum ItemType
+{
+    Drone,
+    Prize,
+    IAPItem,
+    Other,
+    Undefined
+}

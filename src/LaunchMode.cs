@@ -1,0 +1,5 @@
+public enum LaunchMode
+{
+    Normal,
+    Test
+}

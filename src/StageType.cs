@@ -1,0 +1,5 @@
+public enum StageType
+{
+    Warehouse,
+    City
+}

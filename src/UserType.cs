@@ -1,0 +1,5 @@
+public enum UserType
+{
+    Unregistered,
+    Facebook
+}
