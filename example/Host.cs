@@ -44,7 +44,7 @@ public static class Host
         {
             case "quit": return false;
             case "wait": Engine.Run(Number(words, 1)); return true;
-            case "click": Click(Arg(words, 1)); break;
+            case "click": Click(string.Join(" ", words.Skip(1))); break;
             case "stick": Stick(Arg(words, 1), Number(words, 2), Number(words, 3)); break;
             case "release": Find<JoystickController>(Arg(words, 1)).OnPointerUp(new PointerEventData()); break;
             case "touch": Touch(Arg(words, 1)); break;
@@ -114,6 +114,8 @@ public static class Host
                 text.AppendLine("[" + screen.name + "]");
                 foreach (var label in screen.GetComponentsInChildren<Text>().Where(t => t.text != ""))
                     text.AppendLine($"  {label.name}: {label.text}");
+                var images = screen.GetComponentsInChildren<Image>().Select(i => i.fillAmount < 1 ? $"{i.name} {i.fillAmount:P0}" : i.name).ToList();
+                if (images.Any()) text.AppendLine("  images: " + string.Join(", ", images));
                 var buttons = screen.GetComponentsInChildren<Button>().Select(b => b.name).ToList();
                 if (buttons.Any()) text.AppendLine("  buttons: " + string.Join(", ", buttons));
             }

@@ -11,6 +11,7 @@ public static class AdinCube
     {
         Rewarded.ready = false;
         Interstitial.ready = false;
+        AdinCubeRewardedEventManager.Reset();
     }
 
     public static class UserConsent
@@ -57,6 +58,12 @@ public static class AdinCubeRewardedEventManager
 {
     public static event Action OnAdCompleted = delegate { };
     public static event Action OnAdHidden = delegate { };
+
+    internal static void Reset()
+    {
+        OnAdCompleted = delegate { };
+        OnAdHidden = delegate { };
+    }
 
     internal static void Raise()
     {
