@@ -323,6 +323,3 @@ public static class Host
         }
     }
 }
-
-/// <summary>Marks the root of a scene's user interface, as the engine's canvas does.</summary>
-public class Canvas : MonoBehaviour { }

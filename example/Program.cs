@@ -15,7 +15,7 @@ public static class Program
             {
                 if (!Host.Execute(line.Trim())) break;
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 Console.WriteLine("Error: " + e.Message);
             }

@@ -80,6 +80,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>The root of a scene's user interface.</summary>
+    public class Canvas : Behaviour { }
+
     public class Texture : Object { }
 
     public class Texture2D : Texture
