@@ -216,7 +216,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return Time.time >= coroutine.resumeAt;
                 case AsyncOperation operation: return operation.isDone;
-                case Coroutine inner: return inner.stopped;
                 default: return true;
             }
         }
@@ -224,36 +223,22 @@ namespace UnityEngine
         internal static void Advance(MonoBehaviour mb, Coroutine coroutine)
         {
             coroutine.frame = frame;
-            while (true)
+            bool more;
+            try { more = coroutine.routine.MoveNext(); }
+            catch (Exception e)
             {
-                var routine = coroutine.routines.Peek();
-                bool more;
-                try { more = routine.MoveNext(); }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    more = false;
-                    coroutine.routines.Clear();
-                    coroutine.routines.Push(routine);
-                }
-                if (coroutine.stopped) return;
-                if (!more)
-                {
-                    coroutine.routines.Pop();
-                    if (coroutine.routines.Count > 0) continue;
-                    coroutine.stopped = true;
-                    mb.coroutines.Remove(coroutine);
-                    return;
-                }
-                if (routine.Current is System.Collections.IEnumerator nested)
-                {
-                    coroutine.routines.Push(nested);
-                    continue;
-                }
-                coroutine.waitingFor = routine.Current;
-                if (routine.Current is WaitForSeconds wait) coroutine.resumeAt = Time.time + wait.seconds;
+                Debug.LogException(e);
+                more = false;
+            }
+            if (coroutine.stopped) return;
+            if (!more)
+            {
+                coroutine.stopped = true;
+                mb.coroutines.Remove(coroutine);
                 return;
             }
+            coroutine.waitingFor = coroutine.routine.Current;
+            if (coroutine.waitingFor is WaitForSeconds wait) coroutine.resumeAt = Time.time + wait.seconds;
         }
 
         internal static void DestroyLater(Object target, float delay)

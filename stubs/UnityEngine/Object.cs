@@ -87,7 +87,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => !destroyed && activeSelfValue &&
             (transform.parent is null ? !prefab : transform.parent.gameObject.activeInHierarchy);
-        public SceneManagement.Scene scene => new SceneManagement.Scene(sceneData);
 
         internal bool IsPrefab => transform.root.gameObject.prefab;
 
@@ -188,7 +187,7 @@ namespace UnityEngine
 
     public class Coroutine : YieldInstruction
     {
-        internal readonly Stack<IEnumerator> routines = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object waitingFor;
         internal float resumeAt;
         internal bool stopped;
@@ -206,8 +205,7 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine couldn't be started because the game object '{name}' is inactive!");
                 return null;
             }
-            var coroutine = new Coroutine();
-            coroutine.routines.Push(routine);
+            var coroutine = new Coroutine { routine = routine };
             coroutines.Add(coroutine);
             Engine.Advance(this, coroutine);
             return coroutine;

@@ -28,8 +28,6 @@ namespace UnityEngine.SceneManagement
             return new AsyncOperation { progress = 1, isDone = true };
         }
 
-        public static Scene GetActiveScene() => new Scene(Engine.activeScene);
-
         public static Scene GetSceneByBuildIndex(int buildIndex) =>
             new Scene(Engine.scenes.Find(s => s.buildIndex == buildIndex));
 
