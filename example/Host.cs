@@ -66,7 +66,7 @@ public static class Host
             ? value : throw new ArgumentException("Not a number: " + words[index]);
 
     public static T Find<T>(string name) where T : Component =>
-        UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name)
+        UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name || c.transform.parent?.name + "/" + c.name == name)
         ?? throw new ArgumentException($"No active {typeof(T).Name} named {name}");
 
     public static void Click(string name)
@@ -215,6 +215,9 @@ public static class Host
         view.inputModeSelectionPanelController = inputModePanel;
 
         Fill(view);
+        // The stage screen's menu holds only the settings button: its state hears no other.
+        foreach (var button in stageScreen.GetComponentInChildren<NavigationPanelController>(true).GetComponentsInChildren<Button>(true))
+            if (button.name != "settingsButton") button.gameObject.SetActive(false);
         view.pauseScreenController.gameObject.AddComponent<AudioInOutPanelBehaviour>();
         foreach (var button in view.GetComponentsInChildren<Button>(true))
             if (button.GetComponent<AudioOnClickButtonBehaviour>() == null) button.gameObject.AddComponent<AudioOnClickButtonBehaviour>();

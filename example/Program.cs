@@ -7,7 +7,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Host.Start(Array.IndexOf(args, "test") >= 0);
-        Console.WriteLine("Commands: click NAME, wait SECONDS, stick NAME X Y, release NAME, touch NAME, hit LAYER, offline, online, screen, quit");
+        Console.WriteLine("Commands: click NAME or PARENT/NAME, wait SECONDS, stick NAME X Y, release NAME, touch NAME, hit LAYER, offline, online, screen, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -15,6 +15,7 @@ public class AdSystem : Singleton<AdSystem>
         {
             AdinCube.UserConsent.SetAccepted();
         }
+        RemoveListeners();
         AddListeners();
     }
 

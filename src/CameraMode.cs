@@ -1,7 +1,7 @@
 public enum CameraMode
 {
-    Setup,
     FirstPerson,
     ThirdPerson,
+    Setup,
     Static
 }

@@ -241,14 +241,16 @@ public class JobTests : GameTest
     public void Settings_switch_music_effects_and_camera_and_are_saved()
     {
         ToGarage();
-        Do("click settingsButton", "click musicButton", "click sfxsButton", "click cameraButton", "wait 0.2");
+        Do("click settingsButton");
+        Assert.Equal("CAMERA FIRSTPERSON", Text("cameraText"));
+        Do("click musicButton", "click sfxsButton", "click cameraButton", "wait 0.2");
         Assert.True(AudioSystem.Instance.musicAudioSourceController.IsMuted);
         Assert.True(AudioSystem.Instance.sfxAudioSourceControllers.All(source => source.IsMuted));
         var saved = Await(PlayerDataService.GetPlayerData()).settingsData;
-        Assert.Equal((AudioMode.Off, AudioMode.Off, CameraMode.FirstPerson), (saved.musicMode, saved.sfxsMode, saved.cameraMode));
+        Assert.Equal((AudioMode.Off, AudioMode.Off, CameraMode.ThirdPerson), (saved.musicMode, saved.sfxsMode, saved.cameraMode));
 
         Do("click closeButton", "click selectButton", "click Warehouse", "click Mode_01", "wait 0.5", "click skipButton");
-        Assert.Equal(CameraMode.FirstPerson, CameraController.Instance.mode);
+        Assert.Equal(CameraMode.ThirdPerson, CameraController.Instance.mode);
     }
 
     [Fact]

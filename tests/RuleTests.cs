@@ -186,14 +186,20 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void Data_load_gives_up_after_ten_seconds()
+    public void Data_load_gives_up_after_ten_seconds_and_a_retry_starts_over()
     {
         Do("wait 1.5", "click acceptButton");
         for (int i = 0; i < 60 && !(GameController && CurrentState(GameController) is GameStates.DataInitState); i++) Engine.Step();
-        Do("offline", "wait 9.5");
+        Do("wait 0.0333", "offline", "wait 9.5");
         Assert.False(Active("noConnectionScreen"));
         Do("wait 1");
         Assert.True(Active("noConnectionScreen"));
+
+        Do("online", "click tryAgainButton", "wait 0.0667", "offline", "wait 14");
+        Assert.True(Active("noConnectionScreen"));
+
+        Do("online", "click tryAgainButton", "wait 1", "click rewardedVideoButton", "wait 0.5");
+        Assert.Equal(300, Balance());
     }
 
     [Fact]

@@ -30,6 +30,7 @@ namespace GameStates {
 
 		public override void Enter () {
 			base.Enter ();
+			state = 0;
 
 			initScreenController.Show ();
 			nextScreenRoutine = StartCoroutine (ToNextScreenRoutine ());
