@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 [Serializable]
 public class AnalyticsData
@@ -14,24 +15,24 @@ public class AnalyticsData
 
    #region Properties
 
-   public string createdAt = DateTime.Now.ToString();
+   public string createdAt = DateTime.Now.ToString(CultureInfo.InvariantCulture);
    public int totalSessions = 0;
    public bool hasRatedUs = false;
    public bool hasMailedUs = false;
-   public string lastRateUsReminderDate = DateTime.Now.ToString();
+   public string lastRateUsReminderDate = DateTime.Now.ToString(CultureInfo.InvariantCulture);
    public int lastRateUsReminderTotalSessions = 0;
 
    #endregion
 
    #region Getters and setters
 
-   public DateTime CreatedAt => DateTime.Parse(createdAt);
+   public DateTime CreatedAt => DateTime.Parse(createdAt, CultureInfo.InvariantCulture);
 
    public bool IsFirstSession => totalSessions <= 1;
 
    public bool IsRateUsPlay => !hasRatedUs && totalSessions % 3 == 0;
 
-   public DateTime LastRateUsReminderDate => DateTime.Parse(lastRateUsReminderDate);
+   public DateTime LastRateUsReminderDate => DateTime.Parse(lastRateUsReminderDate, CultureInfo.InvariantCulture);
 
    #endregion
 }

@@ -105,7 +105,7 @@ public class CameraController : Singleton<CameraController>
     public void ToInitialPose()
     {
         // Tweens back over 1 second.
-        mode = CameraMode.Setup;
+        mode = CameraMode.Static;
         transform.DOMove( initialPose.position, 1 );
         transform.DORotate( initialPose.rotation, 1 );
     }

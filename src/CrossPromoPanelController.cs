@@ -124,6 +124,7 @@ public class CrossPromoPanelController : BaseMonoBehaviour
         // Stores by the title's position in the list, so pictures stay matched to titlesData
         // whatever order the downloads finish in.
         titleTextures[crossPromoPanelData.titlesData.IndexOf(titleData)] = www.texture;
+        www.Dispose();
     }
 
     private bool ShouldShow(AnalyticsData analyticsData, int sessionTotalPlays)

@@ -29,7 +29,7 @@ public class Currency
 
     public void DecreaseValue(int amount = 1)
     {
-        this.value = (value > 0) ? value -= amount : 0;
+        this.value = Math.Max(value - amount, 0);
     }
 
     public void IncreaseValue(int amount)

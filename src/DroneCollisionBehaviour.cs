@@ -20,7 +20,7 @@ public class DroneCollisionBehaviour : MonoBehaviour
 
         // In flight, every hit counts. While landed, only hits whose upward impulse exceeds the
         // configured threshold count.
-        if ( !landingCollisionBehaviour.IsLanded || IsLowerCollision( collision ) )
+        if ( !landingCollisionBehaviour || !landingCollisionBehaviour.IsLanded || IsLowerCollision( collision ) )
         {
             // The layer index is cast straight to CollisionLayer, so enum values must equal layer
             // numbers.
@@ -32,7 +32,7 @@ public class DroneCollisionBehaviour : MonoBehaviour
     {
         if ( collision.transform )
         {
-            if ( !landingCollisionBehaviour.IsLanded || IsLowerCollision( collision ) )
+            if ( !landingCollisionBehaviour || !landingCollisionBehaviour.IsLanded || IsLowerCollision( collision ) )
             {
                 // Sparks restart at the first contact point on every physics step while touching.
                 PlaySparksPS( collision.contacts[0].point );

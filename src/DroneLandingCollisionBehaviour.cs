@@ -30,9 +30,9 @@ public class DroneLandingCollisionBehaviour : MonoBehaviour
             return;
         }
 
-        // Deactivated objects do not raise OnTriggerExit, so they are pruned here, or IsLanded
-        // would stay true.
-        collisions.RemoveAll(collision => !collision.gameObject.activeInHierarchy);
+        // Deactivated or destroyed objects do not raise OnTriggerExit, so they are pruned here, or
+        // IsLanded would stay true.
+        collisions.RemoveAll(collision => !collision || !collision.gameObject.activeInHierarchy);
     }
 
     private void OnTriggerEnter(Collider collider)

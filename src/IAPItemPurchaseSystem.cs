@@ -8,7 +8,7 @@ public class IAPItemPurchaseSystem
 
         InventoryService.PurchaseItem(iapItem.id, iapItem.price.code, iapItem.price.value)
         .Then(item => InventoryService.ConsumeItem(item.instanceID))
-        .Then(item => CurrencyService.GetCurrency(CurrencyCode.CO).Then(promise.Resolve).Catch(promise.Reject))
+        .Then(() => CurrencyService.GetCurrency(CurrencyCode.CO).Then(promise.Resolve).Catch(promise.Reject))
         .Catch(promise.Reject);
 
         return promise;

@@ -42,7 +42,7 @@ public static class LoginService
         var request = new LoginWithCustomIDRequest()
         {
             CreateAccount = true,
-            CustomId = SystemInfo.deviceUniqueIdentifier
+            CustomId = customID ?? SystemInfo.deviceUniqueIdentifier
         };
         PlayFabClientAPI.LoginWithCustomID(request,
             (result) =>

@@ -29,8 +29,9 @@ public class TipsPanelController : BaseMonoBehaviour {
 
 	int randomTipIndex = UnityEngine.Random.Range(0, contentData.tips.Count);
 	while (shownTips.Contains(contentData.tips[randomTipIndex].id)) {
-	    randomTipIndex++;
+	    randomTipIndex = (randomTipIndex + 1) % contentData.tips.Count;
 	}
+	shownTips.Add(contentData.tips[randomTipIndex].id);
 
 	return randomTipIndex;
     }

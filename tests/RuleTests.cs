@@ -186,9 +186,11 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void Data_load_gives_up_after_ten_seconds_and_a_retry_starts_over()
+    public void A_refused_login_or_a_data_load_past_ten_seconds_gives_up_and_a_retry_starts_over()
     {
-        Do("wait 1.5", "click acceptButton");
+        Do("wait 1.5", "click acceptButton", "wait 0.0333", "offline", "wait 1");
+        Assert.True(Active("noConnectionScreen"));
+        Do("online", "click tryAgainButton");
         for (int i = 0; i < 60 && !(GameController && CurrentState(GameController) is GameStates.DataInitState); i++) Engine.Step();
         Do("wait 0.0333", "offline", "wait 9.5");
         Assert.False(Active("noConnectionScreen"));

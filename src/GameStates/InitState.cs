@@ -30,9 +30,10 @@ namespace GameStates {
 					break;
 
 				default:
-					// Data loading starts only when login resolves; no rejection handler is
-					// attached.
-					LoginService.LoginWithCustomID (Config.deviceID).Then (gameController.ToDataInitState);
+					// Data loading starts only when login resolves; a rejected login goes to the
+					// no-connection screen.
+					LoginService.LoginWithCustomID (Config.deviceID).Then (gameController.ToDataInitState)
+						.Catch (ex => NoConnectionRoutineError (ex.Message));
 					break;
 			}
 		}
@@ -53,6 +54,7 @@ namespace GameStates {
 			} else {
 				OnError (www.error);
 			}
+			www.Dispose ();
 		}
 
 		/// <summary>

@@ -20,7 +20,6 @@ namespace RSG
         IPromise Then(Action<T> onResolved);
         IPromise Then(Func<T, IPromise> onResolved);
         IPromise<U> Then<U>(Func<T, IPromise<U>> onResolved);
-        IPromise<U> Then<U>(Func<T, U> transform);
         IPromise<T> Catch(Action<Exception> onRejected);
     }
 
@@ -128,13 +127,6 @@ namespace RSG
         {
             var result = new Promise<U>();
             Chain(() => onResolved(value).Then(result.Resolve).Catch(result.Reject), result.Reject);
-            return result;
-        }
-
-        public IPromise<U> Then<U>(Func<T, U> transform)
-        {
-            var result = new Promise<U>();
-            Chain(() => result.Resolve(transform(value)), result.Reject);
             return result;
         }
 

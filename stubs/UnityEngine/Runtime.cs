@@ -69,7 +69,7 @@ namespace UnityEngine
     }
 
     /// <summary>A web request that is answered at once: a blank texture, or an error while the network switch is off.</summary>
-    public class WWW : YieldInstruction
+    public class WWW : YieldInstruction, IDisposable
     {
         public readonly string url;
         public readonly string error;
@@ -83,6 +83,8 @@ namespace UnityEngine
         }
 
         public bool isDone => true;
+
+        public void Dispose() { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
