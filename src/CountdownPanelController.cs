@@ -32,7 +32,7 @@ public class CountdownPanelController : BaseMonoBehaviour {
 	    // pop finishes.
 	    transform.localScale = Vector3.zero;
 	    transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.InOutBack).OnComplete(() => {
-		Singleton<AudioSystem>.Instance.PlayAudioClip("Countdown", AudioLayer.Gameplay);
+		AudioSystem.Instance.PlayAudioClip("Countdown", AudioLayer.Gameplay);
 	    });
 
 	} else {

@@ -16,7 +16,7 @@ public class DroneCollisionBehaviour : MonoBehaviour
         if ( !enabled )
             return;
 
-        Singleton<AudioSystem>.Instance.PlayAudioClip( "DroneCollision", AudioLayer.Environment );
+        AudioSystem.Instance.PlayAudioClip( "DroneCollision", AudioLayer.Environment );
 
         // In flight, every hit counts. While landed, only hits whose upward impulse exceeds the
         // configured threshold count.

@@ -13,7 +13,7 @@ public class StageController : BaseMonoBehaviour
     /// </summary>
     void Awake()
     {
-        Singleton<LevelController>.Instance.RegisterStageController(this);
+        LevelController.Instance.RegisterStageController(this);
     }
 
     public override void Show()

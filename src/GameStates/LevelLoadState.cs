@@ -21,7 +21,7 @@ namespace GameStates
             levelLoadScreenController.Show(game.level);
             loaderController.Show();
 
-            Singleton<AudioSystem>.Instance.PlayAudioClip(game.level.stageType.ToString(), AudioLayer.Music, false);
+            AudioSystem.Instance.PlayAudioClip(game.level.stageType.ToString(), AudioLayer.Music, false);
 
             StartCoroutine(LoadSceneRoutine());
         }

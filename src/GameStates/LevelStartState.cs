@@ -22,11 +22,11 @@ namespace GameStates
             levelController.CurrentDroneController.ToIdleState(levelController.CurrentStageController.spawnPoint);
             levelController.CurrentStageController.Show();
 
-            Singleton<CameraController>.Instance.SetMode(Config.settingsData.cameraMode);
+            CameraController.Instance.SetMode(Config.settingsData.cameraMode);
 
             Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventLevelStart);
 
-            Singleton<AudioSystem>.Instance.PlayAudioClip("LevelStart", AudioLayer.Gameplay, false);
+            AudioSystem.Instance.PlayAudioClip("LevelStart", AudioLayer.Gameplay, false);
 
             StartCoroutine(CountdownRoutine());
         }

@@ -112,7 +112,7 @@ namespace GameStates
 
             // The reward is applied only in the success callback; the null second argument means a
             // failed or skipped ad grants nothing.
-            Singleton<AdSystem>.Instance.ShowRewardedVideo(() =>
+            AdSystem.Instance.ShowRewardedVideo(() =>
             {
                 game.level.play.lives.IncreaseValue(Config.rulesData.rewardedVideoLives);
             }, null);
@@ -122,7 +122,7 @@ namespace GameStates
         {
             FirebaseAnalytics.LogEvent("level_extra_battery_button_click");
 
-            Singleton<AdSystem>.Instance.ShowRewardedVideo(() =>
+            AdSystem.Instance.ShowRewardedVideo(() =>
             {
                 game.level.play.battery.IncreasePercentage(Config.rulesData.rewardedVideoBatteryPercentage);
             },

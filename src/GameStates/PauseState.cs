@@ -45,7 +45,7 @@ namespace GameStates
             // Level-end bookkeeping runs before the ad and the state switch. It is skipped when
             // CanApply refuses. Its promise is not awaited, and failures are only logged.
             ApplyLevelEndSystem();
-            Singleton<AdSystem>.Instance.ShowInterstitialVideo();
+            AdSystem.Instance.ShowInterstitialVideo();
             gameController.ToDroneSelectionState();
         }
 

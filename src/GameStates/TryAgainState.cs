@@ -17,11 +17,11 @@ namespace GameStates
             // The drone is moved to the stage spawn point and idles during the countdown.
             levelController.CurrentDroneController.ToIdleState(levelController.CurrentStageController.spawnPoint);
             levelController.CurrentStageController.Show();
-            Singleton<CameraController>.Instance.SetMode(Config.settingsData.cameraMode);
+            CameraController.Instance.SetMode(Config.settingsData.cameraMode);
 
             FirebaseAnalytics.LogEvent("level_restart");
 
-            Singleton<AudioSystem>.Instance.PlayAudioClip("LevelStart", AudioLayer.Gameplay, false);
+            AudioSystem.Instance.PlayAudioClip("LevelStart", AudioLayer.Gameplay, false);
             StartCoroutine(CountdownRoutine());
         }
 
