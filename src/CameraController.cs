@@ -64,11 +64,11 @@ public class CameraController : Singleton<CameraController>
                 var position = target.transform.position - (rotation * Vector3.forward * distance + new Vector3( 0, -distance * 0.2f, 0 ));
                 transform.position = position;
 
-                // Only hits on layer 0 pull the camera toward the hit point. At 60 fps the lerp
-                // factor is about 10 × 0.016 ≈ 0.16 of the gap per frame.
+                // Only hits on the default layer pull the camera toward the hit point. At 60 fps the
+                // lerp factor is about 10 × 0.016 ≈ 0.16 of the gap per frame.
                 if ( Physics.Linecast( target.transform.position, transform.position, out tempHit ) )
                 {
-                    if ( tempHit.collider.gameObject.layer == 0 )
+                    if ( tempHit.collider.gameObject.layer == (int) CollisionLayer.Default )
                         transform.position = Vector3.Lerp( transform.position, tempHit.point, Time.deltaTime * collisionAvoidanceSpeed );
                 }
                 break;

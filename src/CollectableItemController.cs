@@ -43,8 +43,8 @@ public class CollectableItemController : BaseMonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        // Only objects on layer 8 collect the item.
-        if (other.gameObject.layer != 8)
+        // Only objects on the drone layer collect the item.
+        if (other.gameObject.layer != (int) CollisionLayer.Drone)
         {
             return;
         }

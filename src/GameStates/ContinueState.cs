@@ -39,7 +39,7 @@ namespace GameStates {
 		/// pauses.
 		/// </summary>
 		private IEnumerator CountdownPanelRoutine () {
-			int count = 3;
+			int count = TOTAL_COUNT;
 			levelScreenController.ShowCountdownPanel (count);
 
 			while (count > 0) {

@@ -59,7 +59,7 @@ namespace GameStates
         {
             // Shows 3, 2, 1, 0 at one second apart, so play starts about three seconds after
             // entering.
-            var count = 3;
+            var count = TOTAL_COUNT;
 
             levelScreenController.ShowCountdownPanel(count);
 

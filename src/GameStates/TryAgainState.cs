@@ -37,7 +37,7 @@ namespace GameStates
         /// </summary>
         IEnumerator CountdownRoutine()
         {
-            int count = 3;
+            int count = TOTAL_COUNT;
 
             levelScreenController.ShowCountdownPanel(count);
 
