@@ -65,7 +65,7 @@ public class CrossPromoPanelController : BaseMonoBehaviour
         // Wraps around, so right from the last title goes back to 0.
         currentCrossPromoTitleIndex = currentCrossPromoTitleIndex < crossPromoPanelData.titlesData.Count - 1
             ? currentCrossPromoTitleIndex + 1
-            : currentCrossPromoTitleIndex = 0;
+            : 0;
 
         ShowCrossPromoTitlePanelController();
     }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 #pragma warning disable 649
 
 using System.Collections;

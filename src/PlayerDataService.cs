@@ -87,14 +87,14 @@ public static class PlayerDataService
         }
 
         UserDataRecord analyticsDataRecord;
-        resultData.TryGetValue(nameof(AnalyticsData).ToString(), out analyticsDataRecord);
+        resultData.TryGetValue(nameof(AnalyticsData), out analyticsDataRecord);
         if (analyticsDataRecord != null)
         {
             playerData.analyticsData = JsonUtility.FromJson<AnalyticsData>(analyticsDataRecord.Value);
         }
 
         UserDataRecord settingsDataRecord;
-        resultData.TryGetValue(nameof(SettingsData).ToString(), out settingsDataRecord);
+        resultData.TryGetValue(nameof(SettingsData), out settingsDataRecord);
         if (settingsDataRecord != null)
         {
             playerData.settingsData = JsonUtility.FromJson<SettingsData>(settingsDataRecord.Value);

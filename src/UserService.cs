@@ -32,7 +32,6 @@ public static class UserService
 
     public static User UserFromPlayFabUserAccountInfo(UserAccountInfo info)
     {
-        User user = new User(info.PlayFabId, info.Created, info.TitleInfo.DisplayName);
-        return user;
+        return new User(info.PlayFabId, info.Created, info.TitleInfo.DisplayName);
     }
 }

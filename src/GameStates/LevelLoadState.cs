@@ -8,10 +8,6 @@ namespace GameStates
     {
         private bool skip;
 
-        public LevelLoadState()
-        {
-        }
-
         public override void Enter()
         {
             base.Enter();

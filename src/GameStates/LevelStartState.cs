@@ -1,14 +1,11 @@
 using System.Collections;
 using UnityEngine;
+using Firebase.Analytics;
 
 namespace GameStates
 {
     public class LevelStartState : BaseState
     {
-        public LevelStartState()
-        {
-        }
-
         public override void Enter()
         {
             base.Enter();
@@ -24,7 +21,7 @@ namespace GameStates
 
             CameraController.Instance.SetMode(Config.settingsData.cameraMode);
 
-            Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventLevelStart);
+            FirebaseAnalytics.LogEvent(FirebaseAnalytics.EventLevelStart);
 
             AudioSystem.Instance.PlayAudioClip("LevelStart", AudioLayer.Gameplay, false);
 

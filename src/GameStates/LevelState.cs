@@ -6,10 +6,6 @@ namespace GameStates
 {
     public class LevelState : BaseState
     {
-        public LevelState()
-        {
-        }
-
         public override void Enter()
         {
             base.Enter();
